@@ -1,0 +1,64 @@
+using VLMagneticEngine;
+using UnityEngine;
+using ASETool;
+
+namespace DorvaRen
+{
+    /// <summary>
+    /// Holds the bound component. When nothing is bound, ID is empty, Type is -1, and writes to
+    /// Properties are rejected.
+    /// </summary>
+    public abstract class BaseMagnetAction : IBaseMagnetAction
+    {
+        protected BaseMagnetComponent bmComp;
+
+        public abstract bool BindComponent(string compId);
+
+        public string ID
+        {
+            get
+            {
+                if ( bmComp != null )
+                    return bmComp.Id;
+                return "";
+            }
+        }
+
+        public int Type
+        {
+            get
+            {
+                if ( bmComp != null )
+                    return (int)bmComp.Type;
+                return -1;
+            }
+        }
+
+        public string Properties
+        {
+            // Always returns an empty string. A written value reaches the component only through
+            // Change and cannot be read back here.
+            get
+            {
+                return "";
+            }
+            set
+            {
+                // A null or empty value is rejected before the binding is checked.
+                if ( string.IsNullOrEmpty(value) )
+                {
+                    ColoredLogger.LogError(Color.cyan, "MagnetAction.Properties: value is null or empty");
+                    return;
+                }
+                if ( bmComp != null )
+                {
+                    ColoredLogger.LogDebug(Color.cyan, "MagneticEngine ===>>> MagnetAction.Properties = {0}, Id = {1}", value,ID);
+                    bmComp.Change(value);
+                }
+                else
+                    ColoredLogger.LogError(Color.cyan, "MagnetAction.Properties: BindComponent First!");
+            }
+        }
+    }
+
+}
