@@ -4,6 +4,7 @@ using AgentSystem;
 using AgentSystemExtension;
 using Autofac;
 using DorvaRen;
+using Newtonsoft.Json.Linq;
 using NLua;
 using UnityEngine;
 using Xunit;
@@ -76,6 +77,8 @@ namespace Tests
                 Assert.Equal(id, magnet.ID);
                 Assert.Equal(compType, magnet.Type);
             }
+
+            Assert.Equal("", engine.CreateMagnetComponent(5, "{}"));
         }
 
         [Fact]
@@ -110,6 +113,7 @@ namespace Tests
             var magnet = Owned(new AgentComponent_MagnetAction());
             Assert.Equal("", magnet.ID);
             Assert.Equal(-1, magnet.Type);
+            Assert.Equal("", magnet.Properties);
             magnet.Properties = "{\"position\":{\"x\":0.05,\"y\":0,\"z\":0}}";
             Assert.False(magnet.BindComponent("unknown"));
 
@@ -120,6 +124,16 @@ namespace Tests
 
             magnet.Properties = "";
             Assert.Equal(barAt30, FieldX(0.35f), 9);
+            var properties = JObject.Parse(magnet.Properties);
+            Assert.Equal(0.05, (double)properties["position"]["x"], 6);
+            Assert.Equal(0.1, (double)properties["length"], 6);
+            Assert.Equal(1.0, (double)properties["direction"]["x"]);
+        }
+
+        [Fact]
+        public void GetRotationAngle_DividesByTheWeight()
+        {
+            Assert.Equal(5.83, engine.GetRotationAngle(1, 1, 1, 1), 2);
         }
 
         [Fact]

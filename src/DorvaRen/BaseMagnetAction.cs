@@ -1,6 +1,7 @@
 using VLMagneticEngine;
 using UnityEngine;
 using ASETool;
+using Newtonsoft.Json;
 
 namespace DorvaRen
 {
@@ -36,10 +37,11 @@ namespace DorvaRen
 
         public string Properties
         {
-            // Always returns an empty string. A written value reaches the component only through
-            // Change and cannot be read back here.
+            // The bound component's fields in the keys that Change reads.
             get
             {
+                if ( bmComp != null )
+                    return JsonConvert.SerializeObject(bmComp);
                 return "";
             }
             set

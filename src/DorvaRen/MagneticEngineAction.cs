@@ -35,7 +35,7 @@ namespace DorvaRen
                     comp = magnetic.CreateComponent<MagnetProbeComponent>();
                     break;
                 default:
-                    ColoredLogger.LogError(Color.cyan, "MagneticEngineAction.CreateMagnetComponent: compType {0} not supported");
+                    ColoredLogger.LogError(Color.cyan, "MagneticEngineAction.CreateMagnetComponent: compType {0} not supported", compType);
                     return "";
             }
 
@@ -63,7 +63,7 @@ namespace DorvaRen
 
         public double GetRotationAngle(double B, double length, double current, double mass)
         {
-            B = B * length * current / mass * 9.8;
+            B = B * length * current / (mass * 9.8);
             // Math.Atan keeps the angle strictly between -90 and 90 degrees.
             return Math.Atan(B) * Mathf.Rad2Deg;
         }
