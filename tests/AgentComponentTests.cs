@@ -163,6 +163,7 @@ namespace Tests
             Assert.True(probe.BindComponent(probeId));
             lua["owner"] = probe.Owner.insTable;
             lua.DoString("calls = {}");
+            probe.BindMagnetChangeFunction((LuaFunction)lua.DoString("return function() stale = true end")[0]);
             probe.BindMagnetChangeFunction((LuaFunction)lua.DoString(
                 "return function(self, id, field) calls[#calls + 1] = { self == owner, id, field.x } end")[0]);
             var csharpCalls = 0;
@@ -180,6 +181,7 @@ namespace Tests
             Assert.Equal(barAt30, (double)lua.DoString("return calls[1][3]")[0], 9);
             Assert.Equal(0.0, lua.DoString("return calls[2][3]")[0]);
             Assert.Equal(0, csharpCalls);
+            Assert.Null(lua["stale"]);
         }
 
         [Fact]

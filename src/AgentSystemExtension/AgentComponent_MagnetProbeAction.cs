@@ -9,6 +9,8 @@ namespace AgentSystemExtension
 {
     public class AgentComponent_MagnetProbeAction : AgentComponent_MagnetAction
     {
+        private System.Action<string, Vector3> changeCallback;
+
         //磁场变化的回调函数注册。回调函数返回值："磁探针组件Id", "磁场强度"
         [AgentAttriInFunction( LuaAccess = LUAACCESSTYPE.CanBeUsed, FuncNetPro = FUNCNETPRO.Local )]
         public void BindMagnetChangeFunction(LuaFunction cb)
@@ -16,8 +18,9 @@ namespace AgentSystemExtension
             // A null function is ignored silently and nothing is registered.
             if ( cb != null )
             {
-                // Each call wraps cb in a new delegate, so binding twice makes every change call
-                // the Lua function twice.
+                // The wrapper is kept, so binding again replaces the earlier function.
+                if ( changeCallback != null )
+                    UnregisterMagnetChangeCallback(changeCallback);
                 System.Action<string, Vector3> callback = (id, value) =>
                 {
                     ColoredLogger.LogDebug(Color.cyan, "MagneticEngine <<<=== MagnetProbeAction.MagneticChangeCallback: Field = {0}, Id = {1}", value.ToString("G4"),id);
@@ -26,6 +29,7 @@ namespace AgentSystemExtension
                     cb.Call(Owner.insTable,id, value);
                 };
                 RegisterMagnetChangeCallback(callback);
+                changeCallback = callback;
             }
         }
 
