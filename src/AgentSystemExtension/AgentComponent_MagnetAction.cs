@@ -51,7 +51,7 @@ namespace AgentSystemExtension
         {
             get
             {
-                return (int)action.Type;
+                return action.Type;
             }
         }
 
