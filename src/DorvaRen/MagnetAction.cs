@@ -18,11 +18,11 @@ namespace DorvaRen
             }
 
             // There is no type check here, so any kind of engine component can be bound.
-            var bar = Singleton<MagneticEngine>.Instance.GetComponent(id);
-            if ( bar != null )
+            var comp = Singleton<MagneticEngine>.Instance.GetComponent(id);
+            if ( comp != null )
             {
                 // On a failed lookup the previous binding is kept.
-                bmComp = bar;
+                bmComp = comp;
                 return true;
             }
             else
