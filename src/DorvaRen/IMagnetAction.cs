@@ -3,7 +3,7 @@ using AgentAttributeInCSharp;
 namespace DorvaRen
 {
     /// <summary>
-    /// Adds nothing. The shown implementation binds any component type.
+    /// Adds nothing. MagnetAction binds any component type.
     /// </summary>
     public interface IMagnetAction : IBaseMagnetAction
     {
